@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum ComparisonOperator 
+{
+	Less,
+	Greater,
+	Equal,
+	EqualLess,
+	EqualGreater
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum ComparisonSource
+{ 
+	Number,
+	Reference,
+	Item
+}

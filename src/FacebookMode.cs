@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum FacebookMode {
+    NA,
+    Online,
+    Offline,
+    Disabled,
+    Processing
+}

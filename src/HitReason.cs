@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum HitReason
+{
+	Unknown,
+	Matching,
+	BombExplosion,
+	Reaction
+}

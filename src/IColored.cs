@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IColored  
+{
+	ItemColor color { get; set; }
+}

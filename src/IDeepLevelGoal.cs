@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IDeepLevelGoal
+{
+	DeepLevelDirection GetDirection();
+	int ChangeDeepIndex();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IDefaultSlotContent 
+{
+	bool CanBeSetInNewSlot(LevelDesign design, SlotSettings slot);
+}

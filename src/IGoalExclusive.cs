@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IGoalExclusive {
+
+	bool IsCompatibleWithGoal (Yurowm.GameCore.ILevelGoal mode);
+}

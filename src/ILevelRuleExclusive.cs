@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ILevelRuleExclusive 
+{
+	bool IsCompatibleWith(LevelRule rule);
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections;
+
+public interface ISounded
+{
+	IEnumerator GetSoundNames();
+}

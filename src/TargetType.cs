@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum TargetType {
+	collectTarget,
+	scoreTarget,
+	treasureTarget,
+	blockersTarget,
+	findBearTarget
+}
