@@ -7,6 +7,7 @@ public class CFX_AutoDestructShuriken : MonoBehaviour {
     public bool OnlyDeactivate;
 
     void OnEnable() {
+        StartCoroutine(CheckIfAlive());
     }
 
     /// <summary>

@@ -75,16 +75,19 @@ public class LevelCompleteHandler : MonoBehaviour {
 	void showStar1 ()
 	{
 		star1.SetActive (true);
+		showStarEffect1 ();
 	}
 	
 	void showStar2 ()
 	{
 		star2.SetActive (true);
+		showStarEffect2 ();
 	}
 	
 	void showStar3 ()
 	{
 		star3.SetActive (true);
+		showStarEffect3 ();
 	}
 	
 	void showStarEffect1 ()
@@ -96,14 +99,14 @@ public class LevelCompleteHandler : MonoBehaviour {
 	
 	void showStarEffect2 ()
 	{
-		if (star1.transform.childCount > 0) {
+		if (star2.transform.childCount > 0) {
 			star2.transform.GetChild (0).gameObject.SetActive (true);
 		}
 	}
 	
 	void showStarEffect3 ()
 	{
-		if (star1.transform.childCount > 0) {
+		if (star3.transform.childCount > 0) {
 			star3.transform.GetChild (0).gameObject.SetActive (true);
 		}
 	}

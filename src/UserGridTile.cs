@@ -16,8 +16,8 @@ public class UserGridTile : MonoBehaviour
 	}
 	public void OnPressed()
 	{
-		// In creation mode a tap toggles whether the slot is part of the board.
-		if (UserLevelEditor.Instance.mode == EditMode.creationMode)
+		// On the board step a tap toggles whether the slot is part of the board.
+		if (UserLevelEditor.Instance.mode == EditMode.selectBoard)
 		{
 			if (isActive())
 				DeActive();

@@ -47,7 +47,7 @@ public class UserLevelUIHandler : MonoBehaviour
         if (UserLevelEditor.Instance.mode != EditMode.gridEditing)
             CloseAllPages();
 
-        if (UserLevelEditor.Instance.mode == EditMode.mapSelecting)
+        if (UserLevelEditor.Instance.mode == EditMode.selectBoard)
         {
             ShowPage(selectBoardPage);
         }
@@ -90,12 +90,12 @@ public class UserLevelUIHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Target types other than blockers, ingredients and score open no page.
+    /// Target types other than blockers, collect and score open no page.
     /// </summary>
     void ShowTargetToEditPop() {
         if (UserLevelEditor.Instance.targetType == TargetType.blockersTarget)
             pages[blockerPage].SetActive(true);
-        else if (UserLevelEditor.Instance.targetType == TargetType.ingredientsTarget)
+        else if (UserLevelEditor.Instance.targetType == TargetType.collectTarget)
             pages[elementsPage].SetActive(true);
         else if (UserLevelEditor.Instance.targetType == TargetType.scoreTarget)
             pages[scoreTargetPage].SetActive(true);

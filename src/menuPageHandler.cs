@@ -89,6 +89,8 @@ public class menuPageHandler : MonoBehaviour
 		camObj.transform.localPosition = new Vector3(0,0,-10); 
 		camObj.GetComponent<Camera>().orthographicSize = 4.6f; 
 		Open(); 
+		playBG(); 
+		playAudioShot(); 
 	}
 
 	

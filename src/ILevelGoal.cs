@@ -1,0 +1,6 @@
+namespace Yurowm.GameCore
+{
+	public interface ILevelGoal
+	{
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>A level rule prefab.</summary>
+public class LevelRule : MonoBehaviour
+{
+}

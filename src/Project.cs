@@ -1,0 +1,7 @@
+namespace Yurowm.GameCore
+{
+	public static class Project
+	{
+		public static int randomSeed;
+	}
+}
