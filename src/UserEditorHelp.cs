@@ -72,6 +72,7 @@ public class UserEditorHelp : MonoBehaviour
     }
     else
     {
+      UserLevelUIHandler.Instance.backButton.interactable = true;
       UserLevelEditor.Instance.rowsCountSlider.GetComponent<Slider>().interactable = true;
       UserLevelEditor.Instance.columnsCountSlider.GetComponent<Slider>().interactable = true;
       var buttonArr = UserLevelUIHandler.Instance.selectTargetPanel.GetComponentsInChildren<ULevelButton>();

@@ -196,6 +196,13 @@ public class EditorTests
 		Assert.Equal("true", PlayerPrefs.GetString("HelpDone"));
 		Assert.Equal("ColorsGoal count=2 count_0=2 count_1=1", Goals());
 		Assert.Equal(29, LevelDesign.selected.slots.Count);
+
+		Play.Do("press Edit");
+		Assert.True(EditorOpen);
+		Assert.Equal("", Play.Text("HelpText"));
+		Assert.True(On("Rows") && On("Columns") && On("Back"));
+		Play.Do("press Back");
+		Assert.False(EditorOpen);
 	}
 
 	[Fact]
