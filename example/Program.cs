@@ -79,12 +79,12 @@ public static class Commands
 		if (control is InputField field)
 		{
 			field.text = value;
-			field.onEndEdit.Invoke(value);
+			Host.Guard(() => field.onEndEdit.Invoke(value));
 			return true;
 		}
 		if (!float.TryParse(value, NumberStyles.Float, invariant, out float number)) { output.WriteLine("not a number: " + value); return false; }
-		if (control is Slider slider) slider.value = number;
-		else ((Dropdown)control).value = (int)number;
+		if (control is Slider slider) Host.Guard(() => slider.value = number);
+		else Host.Guard(() => ((Dropdown)control).value = (int)number);
 		return true;
 	}
 
@@ -115,7 +115,8 @@ public static class Commands
 		if (go.GetComponent<Text>() is Text text) line += $" \"{text.text}\"";
 		if (go.GetComponent<Button>() is Button button) line += button.interactable ? " [on]" : " [off]";
 		if (go.GetComponent<Slider>() is Slider slider) line += $" {slider.value}" + (slider.interactable ? " [on]" : " [off]");
-		if (go.GetComponent<Graphic>() is Graphic graphic && graphic.canvasRenderer.GetAlpha() < 1) line += $" alpha {graphic.canvasRenderer.GetAlpha():0.##}";
+		float alpha = go.GetComponent<Graphic>() is Graphic graphic ? graphic.color.a * graphic.canvasRenderer.GetAlpha() : 1;
+		if (alpha < 1) line += $" alpha {alpha:0.##}";
 		if (go.GetComponent<Canvas>() is Canvas canvas && !canvas.enabled) line += " (canvas off)";
 		return line;
 	}

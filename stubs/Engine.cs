@@ -190,7 +190,7 @@ namespace UnityEngine
 			return methods[(type, name)] = found;
 		}
 
-		internal void Call(string method) => Find(GetType(), method)?.Invoke(this, null);
+		internal void Call(string method) => Host.Guard(() => Find(GetType(), method)?.Invoke(this, null));
 
 		/// <summary>Awake once when first active; OnEnable or OnDisable when activity or enabled change.</summary>
 		internal void Sync()

@@ -58,7 +58,7 @@ namespace UnityEngine
 			if (Input.click)
 			{
 				Button button = Hits(Input.mousePosition).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
-				if (button != null && button.interactable) button.onClick.Invoke();
+				if (button != null && button.interactable) Guard(button.onClick.Invoke);
 			}
 			foreach (MonoBehaviour b in behaviours.ToList().Where(b => b.live && !b.started))
 			{
@@ -72,7 +72,7 @@ namespace UnityEngine
 				if (!invokes.Remove(due) || due.owner.destroyed) continue;
 				MethodInfo m = MonoBehaviour.Find(due.owner.GetType(), due.method);
 				if (m == null) Debug.Log("Trying to Invoke method: " + due.owner.GetType().Name + "." + due.method + " couldn't be called.");
-				else m.Invoke(due.owner, null);
+				else Guard(() => m.Invoke(due.owner, null));
 			}
 			foreach (Coroutine c in coroutines.ToList())
 				if (coroutines.Contains(c) && frame >= c.wakeFrame && time + 1e-6 >= c.wakeAt) Step(c);
@@ -83,9 +83,22 @@ namespace UnityEngine
 		/// <summary>WaitForSeconds waits that game time; any other value, null included, one frame.</summary>
 		internal static void Step(Coroutine c)
 		{
-			if (!c.routine.MoveNext()) { coroutines.Remove(c); return; }
+			bool more = false;
+			Guard(() => more = c.routine.MoveNext());
+			if (!more) { coroutines.Remove(c); return; }
 			c.wakeFrame = frame + 1;
 			c.wakeAt = c.routine.Current is WaitForSeconds w ? time + w.seconds : 0;
+		}
+
+		/// <summary>As in Unity, an exception in a script is logged and the frame goes on.</summary>
+		public static void Guard(Action action)
+		{
+			try { action(); }
+			catch (Exception e)
+			{
+				if (e is TargetInvocationException t && t.InnerException != null) e = t.InnerException;
+				Debug.Log(e.GetType().Name + ": " + e.Message);
+			}
 		}
 
 		/// <summary>Brings the behaviours under t up to date with their activity, parents first.</summary>
