@@ -55,16 +55,13 @@ namespace UnityEngine
 			if (pendingClick.HasValue) Input.mousePosition = pendingClick.Value;
 			pendingKey = KeyCode.None;
 			pendingClick = null;
+			StartNew();
 			if (Input.click)
 			{
 				Button button = Hits(Input.mousePosition).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
 				if (button != null && button.interactable) Guard(button.onClick.Invoke);
 			}
-			foreach (MonoBehaviour b in behaviours.ToList().Where(b => b.live && !b.started))
-			{
-				b.started = true;
-				b.Call("Start");
-			}
+			StartNew();
 			foreach (MonoBehaviour b in behaviours.ToList().Where(b => b.live && b.started))
 				b.Call("Update");
 			foreach (var due in invokes.Where(i => i.due <= time + 1e-6).OrderBy(i => i.due).ToList())
@@ -78,6 +75,16 @@ namespace UnityEngine
 				if (coroutines.Contains(c) && frame >= c.wakeFrame && time + 1e-6 >= c.wakeAt) Step(c);
 			Input.key = KeyCode.None;
 			Input.click = false;
+		}
+
+		/// <summary>Start before a behaviour's first Update, and before the click that the frame handles.</summary>
+		static void StartNew()
+		{
+			foreach (MonoBehaviour b in behaviours.ToList().Where(b => b.live && !b.started))
+			{
+				b.started = true;
+				b.Call("Start");
+			}
 		}
 
 		/// <summary>WaitForSeconds waits that game time; any other value, null included, one frame.</summary>
