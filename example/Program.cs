@@ -10,14 +10,21 @@ using Yurowm.GameCore;
 
 public static class Program
 {
+	/// <summary>The player's saved progress (PlayerPrefs), in the working directory.</summary>
+	const string savedProgress = "playerprefs.txt";
+
 	public static void Main()
 	{
+		PlayerPrefs.LoadFile(savedProgress);
 		Scenes.Register();
 		Host.Load("Loading");
 		Host.Run(2.1f);
 		string line;
 		while ((line = Console.ReadLine()) != null)
+		{
 			Commands.Do(line, Console.Out);
+			PlayerPrefs.SaveFile(savedProgress);
+		}
 	}
 }
 

@@ -2,6 +2,8 @@
 // members that the game's scripts call, with Unity's documented behaviour.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -74,7 +76,7 @@ namespace UnityEngine
 		public static float deltaTime => Host.step;
 	}
 
-	/// <summary>Kept in memory for the run.</summary>
+	/// <summary>Kept in memory for the run; the host may load them from a file and save them to it.</summary>
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
@@ -83,6 +85,28 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void DeleteAll() { values.Clear(); }
+
+		/// <summary>Host side: one "key=value" a line; a value that reads as an int is an int. No file, no values.</summary>
+		public static void LoadFile(string path)
+		{
+			values.Clear();
+			if (!File.Exists(path)) return;
+			foreach (string line in File.ReadAllLines(path))
+			{
+				int split = line.IndexOf('=');
+				if (split <= 0) continue;
+				string value = line.Substring(split + 1);
+				values[line.Substring(0, split)] = int.TryParse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out int i) ? i : (object)value;
+			}
+		}
+
+		public static void SaveFile(string path)
+		{
+			var lines = new List<string>();
+			foreach (var pair in values)
+				lines.Add(pair.Key + "=" + (pair.Value is int i ? i.ToString(CultureInfo.InvariantCulture) : pair.Value));
+			File.WriteAllLines(path, lines);
+		}
 	}
 
 	public static class Application
