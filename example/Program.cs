@@ -18,7 +18,7 @@ public static class Program
 		PlayerPrefs.LoadFile(savedProgress);
 		Scenes.Register();
 		Host.Load("Loading");
-		Host.Run(2.1f);
+		Host.Frame();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -78,11 +78,11 @@ public static class Commands
 	static bool Set(string args, TextWriter output)
 	{
 		string[] parts = args.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
-		GameObject target = parts.Length == 2 ? Find(parts[0]) : null;
+		GameObject target = parts.Length > 0 ? Find(parts[0]) : null;
 		Selectable control = target?.GetComponent<Selectable>();
 		if (!(control is Slider || control is Dropdown || control is InputField)) { output.WriteLine("no active slider, dropdown or field named " + (parts.Length > 0 ? parts[0] : "")); return false; }
 		if (!control.interactable) { output.WriteLine(parts[0] + " is not interactable"); return false; }
-		string value = parts[1].Trim();
+		string value = parts.Length > 1 ? parts[1].Trim() : "";
 		if (control is InputField field)
 		{
 			field.text = value;
@@ -125,6 +125,11 @@ public static class Commands
 		float alpha = go.GetComponent<Graphic>() is Graphic graphic ? graphic.color.a * graphic.canvasRenderer.GetAlpha() : 1;
 		if (alpha < 1) line += $" alpha {alpha:0.##}";
 		if (go.GetComponent<Canvas>() is Canvas canvas && !canvas.enabled) line += " (canvas off)";
+		if (go.GetComponent<Image>()?.sprite is Sprite sprite) line += $" sprite {sprite.name}";
+		Vector3 scale = go.transform.localScale;
+		if (scale.x != 1 || scale.y != 1 || scale.z != 1) line += $" scale {scale}";
+		foreach (AudioSource source in go.GetComponents<AudioSource>().Where(s => s.isPlaying))
+			line += $" playing {source.clip.name}" + (source.loop ? " (loop)" : "");
 		return line;
 	}
 }

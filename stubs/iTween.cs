@@ -49,10 +49,10 @@ public class iTween : MonoBehaviour
 		if (t >= 1) Destroy(this);
 	}
 
-	/// <summary>spring: a decaying swing that overshoots the end a little, then settles on it.</summary>
+	/// <summary>spring: grows to the end by half the time, overshoots it a little, then settles on it.</summary>
 	float Eased(float t)
 	{
 		if (ease != EaseType.spring) return t;
-		return 1 - (float)(Math.Pow(1 - t, 4) * Math.Cos(3 * Math.PI * t));
+		return 1 - (float)(Math.Pow(1 - t, 2) * Math.Cos(Math.PI * t));
 	}
 }
