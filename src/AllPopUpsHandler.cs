@@ -25,7 +25,7 @@ public class AllPopUpsHandler : MonoBehaviour {
 	
 	public IEnumerator checkPopUps(float waitTime, int lvlNumber)
 	{
-		yield return waitTime;
+		yield return new WaitForSeconds(waitTime);
 		LevelNumber = lvlNumber;
 		if (OpenRatePopUp())
 		{ 
@@ -36,7 +36,7 @@ public class AllPopUpsHandler : MonoBehaviour {
 	}
 	public IEnumerator checkLCPopUps(float waitTime, int lvlNumber)
 	{
-		yield return waitTime;
+		yield return new WaitForSeconds(waitTime);
 		LevelNumber = lvlNumber;
 		if (OpenRatePopUp())
 		{

@@ -300,10 +300,10 @@ public class UserLevelCreator : MonoBehaviour {
                 }
                 else
                 {
-                    // Happens at most once per row, at the first inactive cell. content still
-                    // refers to the list of the most recently built active slot, so the generator
-                    // is added to that slot.
-                    if (!generatorSpawned)
+                    // Happens at most once per row, at the first inactive cell that follows an
+                    // active one in the same row. content still refers to the list of that slot,
+                    // so the generator is added to it.
+                    if (!generatorSpawned && slots.Count > 0 && slots[slots.Count - 1].position.x == i)
                     {
                         SlotContent refiller = new SlotContent("Generator", SlotContent.Type.Modifier);
                         content.Add(refiller);

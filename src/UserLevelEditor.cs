@@ -111,8 +111,7 @@ public class UserLevelEditor : MonoBehaviour {
 		selectedBoard = 0;
 		// The reset sets three exits although the field starts at 2.
 		totalTreasureExits = 3;
-		// This declares a local, so the targetType field keeps its previous value across a reset.
-		TargetType targetType = TargetType.collectTarget;
+		targetType = TargetType.collectTarget;
 		LevelBase = LevelBasedOn.moves;
 	}
 
@@ -745,13 +744,13 @@ public class UserLevelEditor : MonoBehaviour {
 
 	public void EnterTargetTreasure()
 	{
-		// int.Parse throws on empty or non-numeric text from the input field.
-		targetTreasure = int.Parse(targetTreasureTxt.text);
+		// Empty or non-numeric text from the input field gives 0.
+		int.TryParse(targetTreasureTxt.text, out targetTreasure);
 	}
 	
 	public void EnterTreasureFrequency()
 	{
-		treasureFrequncy = int.Parse(treasureFrequencyTxt.text);
+		int.TryParse(treasureFrequencyTxt.text, out treasureFrequncy);
 	}
 
 	void CreateLevel()

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using Yurowm.GameCore;
 
 /// <summary>
-/// Shows the selected level's earned stars. Unearned stars fade to 0.2 alpha, and earned stars get
-/// their playButtonAnim enabled when star1 has one.
+/// Shows the selected level's earned stars. Earned stars fade to full alpha and get their
+/// playButtonAnim enabled when star1 has one; unearned stars fade to 0.2 alpha.
 /// </summary>
 public class setStarFromMemory : MonoBehaviour {
 
@@ -20,6 +20,10 @@ public class setStarFromMemory : MonoBehaviour {
 
 	public void Resresh()
 	{
+		// Full alpha first, so stars faded for an earlier level show again when earned here.
+		star1.GetComponent<Image>().CrossFadeAlpha(1f, 0.1f, true);
+		star2.GetComponent<Image>().CrossFadeAlpha(1f, 0.1f, true);
+		star3.GetComponent<Image>().CrossFadeAlpha(1f, 0.1f, true);
 		switch (HowManyStars ()) 
 		{
 		case 0 :

@@ -73,7 +73,7 @@ public class EditorTests
 	public void WizardBuildsAScoreLevelAddsItToTheUserLevelsAndStartsIt()
 	{
 		Play.Game(helpDone);
-		Play.Do("press Create", "set Rows 5", "press 0,0", "press Next");
+		Play.Do("press Create", "set Rows 5", "press 0,0", "press 0,1", "press Next");
 		Assert.Equal(EditMode.totalElementsCount, Play.Editor.mode);
 		Assert.False(On("Next"));
 		Play.Do("press Pastries4", "press Pastries6");
@@ -95,7 +95,7 @@ public class EditorTests
 		Assert.Equal((100, 150, 300), (level.firstStarScore, level.secondStarScore, level.thirdStarScore));
 		Assert.Equal((25, 6), (level.movesCount, level.colorCount));
 		Assert.Equal((4, 5), (level.fieldSize.x, level.fieldSize.y));
-		Assert.Equal(19, level.slots.Count);
+		Assert.Equal(18, level.slots.Count);
 		Assert.All(level.slots, s => Assert.Equal(s.position.y == 4 ? 2 : 1, s.content.Count));
 		Assert.Equal("Field", Play.Page);
 		Assert.NotNull(SessionInfo.current);

@@ -11,7 +11,11 @@ public class LevelTests
 	public void PauseFadesUnearnedStarsAndAnimatesEarnedOnes()
 	{
 		Play.Game(("score_1", 250));
-		Play.Do("press Play", "key Escape", "wait 0.5");
+		Play.Do("press Play");
+		LevelDesign.selected = LevelAssistant.main.GetDesign(2);
+		Play.Do("key Escape", "wait 0.5", "key Escape");
+		LevelDesign.selected = LevelAssistant.main.GetDesign(1);
+		Play.Do("key Escape", "wait 0.5");
 		Assert.Equal("Pause", Play.Page);
 		Assert.Equal(1f, Alpha("Star1"));
 		Assert.Equal(1f, Alpha("Star2"));
@@ -123,7 +127,7 @@ public class LevelTests
 		LevelDesign.selected = LevelAssistant.main.GetDesign(1);
 		AllPopUpsHandler.instance.StartCoroutine(AllPopUpsHandler.instance.checkLCPopUps(1f, 1));
 		Assert.Equal("LevelList", Play.Page);
-		Play.Do("wait 0.02");
+		Play.Do("wait 1.02");
 		Assert.Equal("Field", Play.Page);
 		Assert.Equal(2, LevelDesign.selected.number);
 		Assert.NotNull(SessionInfo.current);
@@ -131,7 +135,7 @@ public class LevelTests
 		SessionAssistant.main.Quit("LevelList");
 		LevelDesign.selected = LevelAssistant.main.GetDesign(3);
 		AllPopUpsHandler.instance.StartCoroutine(AllPopUpsHandler.instance.checkLCPopUps(1f, 3));
-		Play.Do("wait 0.02");
+		Play.Do("wait 1.02");
 		Assert.Equal("LevelList", Play.Page);
 		Assert.Equal(3, LevelDesign.selected.number);
 		Assert.Null(SessionInfo.current);
